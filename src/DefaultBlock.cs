@@ -1,0 +1,10 @@
+using UnityEngine;
+/// <summary>
+/// A block with only the BlockBase behaviour.
+/// </summary>
+[System.Serializable]
+public class DefaultBlock : BlockBase
+{
+
+
+}

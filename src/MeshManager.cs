@@ -1,0 +1,42 @@
+using UnityEngine;
+using System;
+[Serializable]
+public class MeshManager : MonoBehaviour
+{
+	public MeshGenerator meshGenerator;
+	
+	public MeshManager() {}
+
+	public virtual void Start ()
+	{
+		var MeshGeneratorObject = new GameObject("MeshGenerator");
+		// The component is added by type name string, so a rename of MeshGenerator breaks this
+		// lookup without a compile error.
+		MeshGenerator generatorComponent = (MeshGenerator)MeshGeneratorObject.AddComponent("MeshGenerator");
+		meshGenerator = generatorComponent;
+		meshGenerator.start();
+	}
+
+	/// <summary>
+	/// These forward to meshGenerator, assigned only in Start, so they rely on Start running first.
+	/// </summary>
+	public virtual void Update ()
+	{
+		meshGenerator.update();
+	}
+
+	public virtual void FixedUpdate ()
+	{
+		meshGenerator.fixedUpdate();
+	}
+
+	public virtual void LateUpdate ()
+	{
+		meshGenerator.lateUpdate();
+	}
+
+	public virtual void Main ()
+	{
+	}
+
+}
