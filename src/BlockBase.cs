@@ -112,6 +112,7 @@ public class BlockBase : MonoBehaviour
                 audioSource.Play();
             }
         }
+        if( collision.collider.gameObject.CompareTag( "Ball" ) ) hitByBall( collision.contacts[0] );
     }
 
     public virtual bool isDead()

@@ -39,10 +39,24 @@ public class BlockManager : MonoBehaviour {
 	
 	public bool forceCheckSleepMovement = true;
 	
+	private bool gameReady = false;
+	private int levelSelectBlocks = 0;
 	
 	public virtual void Awake(){
 		NotificationCenter.DefaultCenter().AddObserver(gameObject, "OnStartGameReady");
 		NotificationCenter.DefaultCenter().AddObserver(gameObject, "UnSleepAllBlocks");
+	}
+
+	/// <summary>
+	/// The first frame comes after every object's Start, so the scene is ready then.
+	/// </summary>
+	public virtual void Update(){
+		if(!gameReady){
+			gameReady = true;
+			NotificationCenter.DefaultCenter().PostNotification("OnStartGameReady");
+			showStars();
+		}
+		updateBlocks();
 	}
 
 	/// <summary>
@@ -193,6 +207,8 @@ public class BlockManager : MonoBehaviour {
 			homeWork.Add(block);
 		}else if(type == BLOCK.BLOCK){
 		}else if(type == BLOCK.LEVELSELECT){
+			levelSelectBlocks += 1;
+			(block as LevelSelectBlock).setLevelDetails(levelSelectBlocks, LevelManager.GetInstance().GetLevel(levelSelectBlocks-1));
 		}
 	}
 	

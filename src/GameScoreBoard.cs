@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public class GameScoreBoard : MonoBehaviour
 {
+	public virtual void Awake()
+	{
+	}
 	public virtual void Start()
 	{
 	}

@@ -17,6 +17,20 @@ public class NavigationBlock : MonoBehaviour
         for( int b = 0 ; b < mBlocks.Length ; ++b ) {
             (mBlocks[b] as MonsterBlock).setNavigationBlock( true );
         }
+
+        // A grade opens once it is recorded as unlocked or the player has its stars.
+        ScoreData2 sd2 = ScoreData2.GetInstance();
+        int zone = targetDestination-1;
+        Component[] padLocks = GetComponentsInChildren( typeof(PadLockController), true );
+        if( sd2.isZoneUnlocked( zone ) || sd2.getAllStarsAchieved() >= sd2.getLockLimit( zone ) ) {
+            sd2.unlockZone( zone );
+            unLockNav( true );
+            foreach( Component p in padLocks ) (p as PadLockController).hideMe();
+        }
+        else {
+            lockNav();
+            foreach( Component p in padLocks ) (p as PadLockController).showMe();
+        }
     }
 
     // fired from a child

@@ -1,0 +1,6 @@
+public enum GamePlayType
+{
+    IOS,
+    IOS_LITE,
+    APP
+}
