@@ -98,11 +98,8 @@ namespace UnityEngine
                 transform.position = transform.position + velocity * dt;
                 velocity = velocity * 0.9f;
             }
-            if (velocity.magnitude < 0.1f)
-            {
-                velocity = Vector3.zero;
-                sleeping = true;
-            }
+            sleeping = velocity.magnitude < 0.1f;
+            if (sleeping) velocity = Vector3.zero;
         }
     }
 
