@@ -20,6 +20,7 @@ public static class Scenes
         }
         GameObject banner = Host.Prefab("DisplayAchievement");
         Texts(banner, "banner");
+        banner.AddComponent(typeof(AudioSource));
         ((DisplayAchievement)banner.AddComponent(typeof(DisplayAchievement))).displayText = (TextDisplay)banner.GetComponentsInChildren(typeof(TextDisplay), true)[0];
         Texts(Host.Prefab("IntermediateWindow"), "message", "button");
     }
