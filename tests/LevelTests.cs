@@ -129,12 +129,16 @@ public class LevelTests : GameTest
         Assert.Same(normal, look.material);
         GameObject ball = Scenes.Shoot(Go("homework1"));
         Host.Trigger(trigger, ball, true);
-        Assert.Same(ghost, look.material);
+        FaceModel face = (FaceModel)block.GetComponentsInChildren(typeof(FaceModel))[0];
+        (int, int, int) Face() => (face.sprites[0].quad, face.sprites[1].quad, face.sprites[2].quad);
+        Assert.Equal((ghost, (10, 26, 34)), (look.material, Face()));
         Host.Trigger(trigger, ball, false);
         Host.Run(0.9f);
-        Assert.Same(ghost, look.material);
+        Assert.Equal((ghost, (10, 26, 34)), (look.material, Face()));
         Host.Run(0.2f);
-        Assert.Same(normal, look.material);
+        Assert.Equal((normal, (10, 26, 34)), (look.material, Face()));
+        Host.Run(3);
+        Assert.NotEqual((10, 26, 34), Face());
     }
 
     [Fact]

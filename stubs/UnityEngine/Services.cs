@@ -14,7 +14,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        // Seeded, so that a run repeats itself exactly.
+        static System.Random generator = new System.Random(1);
 
         public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 
