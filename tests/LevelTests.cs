@@ -62,9 +62,9 @@ public class LevelTests : GameTest
         Scenes.KnockOff(Go("homework2"));
         BadStarDisplay star = (BadStarDisplay)Object.FindObjectsOfType(typeof(BadStarDisplay)).Single();
         Assert.Equal(new Vector3(4.17f, 45, 134), star.targetLoc);
-        Host.Run(1.9f);
-        Assert.True(star);
-        Host.Run(0.3f);
+        Host.Run(2.04f);
+        Assert.True(star && (star.transform.position - star.targetLoc).magnitude < 0.01f);
+        Host.Run(0.1f);
         Assert.False(star);
     }
 

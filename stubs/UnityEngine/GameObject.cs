@@ -30,7 +30,8 @@ namespace UnityEngine
             if (!prefab) Host.objects.Add(this);
         }
 
-        // An inactive object's components get their Awake when it is activated.
+        // An inactive object's components get their Awake when it is activated. A prefab is never
+        // active in the scene: it is found by nothing and sent nothing.
         public bool active
         {
             get { return activeSelf; }
@@ -39,7 +40,7 @@ namespace UnityEngine
 
         internal bool activeInHierarchy
         {
-            get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelf && !destroyed && !prefab && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public static GameObject Find(string name)
@@ -120,7 +121,7 @@ namespace UnityEngine
 
         internal void Awaken()
         {
-            if (prefab || !activeInHierarchy) return;
+            if (!activeInHierarchy) return;
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
             {
                 if (b.awoken) continue;
