@@ -16,6 +16,8 @@ public abstract class GameTest
         Scenes.Register();
     }
 
+    protected static GameObject Go(string name) { return GameObject.Find(name); }
+
     protected static T Find<T>(string name) where T : Component
     {
         return (T)GameObject.Find(name).GetComponent(typeof(T));

@@ -4,8 +4,6 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    static GameObject Go(string name) { return GameObject.Find(name); }
-
     // Both monsters knocked off after a shot each, then time for the blocks to settle.
     static void Win()
     {

@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static GameObject Go(string name) { return GameObject.Find(name); }
-
     static GameObject Monster(string grade) { return Go(grade).GetComponentsInChildren(typeof(MonsterBlock))[0].gameObject; }
 
     static bool PadlockShown(string grade) { return Go(grade).GetComponentsInChildren(typeof(PadLockController))[0].transform.position.y < 50; }
