@@ -133,12 +133,14 @@ namespace UnityEngine
         }
 
         // A copy of the object with its children and components; Awake runs on the copy.
-        internal static GameObject Copy(GameObject original)
+        internal static GameObject Copy(GameObject original, Vector3? position, Quaternion? rotation)
         {
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
             GameObject copy = CopyTree(original, null, map, pairs);
             foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map);
+            if (position.HasValue) copy.transform.position = position.Value;
+            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             copy.Awaken();
             return copy;
         }

@@ -33,16 +33,19 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            return GameObject.Copy((GameObject)original);
+            return Instantiate(original, null, null);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = (GameObject)Instantiate(original);
-            copy.transform.position = position;
-            copy.transform.rotation = rotation;
-            return copy;
+            return Instantiate(original, (Vector3?)position, rotation);
+        }
+
+        // The copy is placed before its Awake runs, as in Unity.
+        static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        {
+            if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+            return GameObject.Copy((GameObject)original, position, rotation);
         }
 
         // Done at the end of the frame, or once the delay has passed.
