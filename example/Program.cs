@@ -18,10 +18,10 @@ static class Program
             Component padlock = GameObject.Find("grade" + grade).GetComponentsInChildren(typeof(PadLockController))[0];
             Console.WriteLine("grade " + grade + ": " + (padlock.transform.position.y > 50 ? "open, padlock hidden" : "locked, padlock shown"));
         }
-        Scenes.Shoot(Monster("grade2"));
+        Scenes.Shoot(Scenes.Monster("grade2"));
         Host.Run(1);
         Console.WriteLine("a ball on grade 2's monster: still on " + Application.loadedLevelName);
-        Scenes.Shoot(Monster("grade1"));
+        Scenes.Shoot(Scenes.Monster("grade1"));
         Host.Run(1);
         Console.WriteLine("a ball on grade 1's monster: " + Application.loadedLevelName + " for grade " + (LevelManager.GetInstance().currentSetId + 1));
 
@@ -70,11 +70,6 @@ static class Program
         Host.RunFrame();
         Console.WriteLine();
         PrintSelector();
-    }
-
-    static GameObject Monster(string grade)
-    {
-        return GameObject.Find(grade).GetComponentsInChildren(typeof(MonsterBlock))[0].gameObject;
     }
 
     static void PrintSelector()

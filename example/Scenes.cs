@@ -172,6 +172,12 @@ public static class Scenes
         return ball.gameObject;
     }
 
+    // The monster that a grade's navigation block carries.
+    public static GameObject Monster(string grade)
+    {
+        return GameObject.Find(grade).GetComponentsInChildren(typeof(MonsterBlock))[0].gameObject;
+    }
+
     // A block knocked off the structure, below y = -10, and the frame that sees it.
     public static void KnockOff(GameObject block)
     {

@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static GameObject Monster(string grade) { return Go(grade).GetComponentsInChildren(typeof(MonsterBlock))[0].gameObject; }
-
     static bool PadlockShown(string grade) { return Go(grade).GetComponentsInChildren(typeof(PadLockController))[0].transform.position.y < 50; }
 
     static void Open(string scene)
@@ -23,11 +21,11 @@ public class MenuTests : GameTest
         Open("Navigation");
         Assert.Equal("2>", Scenes.Shown("_topStarDisplay"));
         Assert.Equal(new[] { false, true, true, true }, new[] { "grade1", "grade2", "grade3", "grade4" }.Select(PadlockShown));
-        Scenes.Shoot(Monster("grade2"));
+        Scenes.Shoot(Scenes.Monster("grade2"));
         Host.Run(1);
         Assert.Equal(0, loads);
-        Scenes.Shoot(Monster("grade1"));
-        Scenes.Shoot(Monster("grade1"));
+        Scenes.Shoot(Scenes.Monster("grade1"));
+        Scenes.Shoot(Scenes.Monster("grade1"));
         Host.Run(1);
         Assert.Equal(("LevelSelector", 1, 0), (Application.loadedLevelName, loads, LevelManager.GetInstance().currentSetId));
     }
