@@ -266,7 +266,7 @@ public class AchievementHandler : MonoBehaviour
 	/// </summary>
 	public virtual string GetAchievementDescription(string ach)
 	{
-		string s = null;
+		string s = string.Empty;
 		switch (gamePlayType)
 		{
 			case GamePlayType.IOS:

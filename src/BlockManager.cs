@@ -682,14 +682,14 @@ public class BlockManager : MonoBehaviour {
 		// Slots for entries that are null stay empty in the array handed to the isolation camera.
 		GameObject[] gos = new GameObject[monsters.length]; 
 		int j = 0;
-		for(int i = 0; i < monsters.length; i++){
+		for(int i = 0; i < gos.Length; i++){
 			if(monsters.Get(j) == null){
 				monsters.RemoveAt(j);
 			}else{
 				
-				BlockBase b = (monsters.Get(i) as BlockBase);
-				print("found block " + monsters.Get(i));
-				if(monsters.Get(i) != null)gos[i] = b.gameObject;
+				BlockBase b = (monsters.Get(j) as BlockBase);
+				print("found block " + monsters.Get(j));
+				if(monsters.Get(j) != null)gos[i] = b.gameObject;
 				else print("it was null");
 				
 				

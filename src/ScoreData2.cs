@@ -147,9 +147,10 @@ public class ScoreData2
 	/// </summary>
 	public virtual void convertOldStars()
 	{
-		// Picks the World 4 table for the current platform; it stays null for other play types.
+		// Picks the World 4 table for the current platform; the lite build's levels are the first
+		// ones of the IOS table.
 		string levelHashtableName = null;
-		if( AchievementHandler.gamePlayType == GamePlayType.IOS )
+		if( AchievementHandler.gamePlayType == GamePlayType.IOS || AchievementHandler.gamePlayType == GamePlayType.IOS_LITE )
 			levelHashtableName = "IOS";
 		else if( AchievementHandler.gamePlayType == GamePlayType.APP )
 			levelHashtableName = "MAC";

@@ -43,6 +43,10 @@ public class StarRulesTests : GameTest
         PlayerPrefs.SetInt("World4_level2_stars", 1);
         Stars.convertOldStars();
         Assert.Equal(1, StarsOf("Level62_SupersizeMe"));
+        AchievementHandler.gamePlayType = GamePlayType.IOS_LITE;
+        PlayerPrefs.SetInt("World4_level3_stars", 2);
+        Stars.convertOldStars();
+        Assert.Equal(2, StarsOf("Level63_ReboundContainer"));
     }
 
     [Fact]
