@@ -319,8 +319,10 @@ public class LevelSelectBlock : BlockBase
             setOn();
             
             // A touch on a locked level lights it up but does not load it.
-            if( isComplete >= 0 )
+            if( isComplete >= 0 ) {
+                blockManager.levelSelected = true;
                 loadMyLevel();
+            }
         }			
     }
 
@@ -343,11 +345,14 @@ public class LevelSelectBlock : BlockBase
 
     public virtual void onEndTouch(InteractionObject io)
     {
-        // A locked level turns off again when the touch ends.
+        // A locked level turns off again when the touch ends; an open one loads unless a level
+        // was already chosen.
         if( activated ){
             Debug.Log( "end touch here");
-            if( isComplete >= 0 ) 
-                loadMyLevel();
+            if( isComplete >= 0 ) {
+                if( !blockManager.levelSelected )
+                    loadMyLevel();
+            }
             else
                 setOff();
         }
