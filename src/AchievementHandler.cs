@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class AchievementHandler : MonoBehaviour
@@ -559,7 +558,7 @@ public class DisplayAchievement : MonoBehaviour
 	{
 		if (myQueue.length >= 1)
 		{
-			string str = (string)RuntimeServices.Coerce(myQueue.Get(0), typeof(string));
+			string str = (string)myQueue.Get(0);
 			myQueue.RemoveAt(0);
 			isOnDisplay = false;
 			showAchievement(str);
@@ -587,7 +586,7 @@ public class DisplayAchievement : MonoBehaviour
 		}
 		if (myQueue.length >= 1)
 		{
-			var str = (string)RuntimeServices.Coerce(myQueue.Get(0), typeof(string));
+			var str = (string)myQueue.Get(0);
 			myQueue.RemoveAt(0);
 			showAchievement(str);
 		}
@@ -617,7 +616,7 @@ public class DisplayAchievement : MonoBehaviour
 			transform.position = v;
 			if (displayText != null)
 			{
-				displayText.DrawText((string)RuntimeServices.Coerce(str, typeof(string)));
+				displayText.DrawText((string)str);
 			}
 			var comps = gameObject.GetComponentsInChildren(typeof(Renderer), true);
 			foreach (Component comp in comps)

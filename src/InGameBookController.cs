@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -88,13 +87,13 @@ public class InGameBookController : GameScoreBoard
 	public override void setShotsTaken(int shots, int best, bool success)
 	{
 		// A best of zero or less is shown as "n/a" instead of the number.
-		string text = RuntimeServices.op_Addition(string.Empty, best);
+		string text = "" + best;
 		if (best <= 0)
 		{
 			text = "n/a";
 		}
-		smallText1.DrawText(RuntimeServices.op_Addition("shots fired = ", shots));
-		smallText2.DrawText(RuntimeServices.op_Addition("best for >>> = ", text));
+		smallText1.DrawText("shots fired = " + shots);
+		smallText2.DrawText("best for >>> = " + text);
 		if (shots >= 300)
 		{
 			AchievementHandler.GetInstance().reportAchievement(GCACHIEVEMENTS.SHOOT_300);
@@ -194,7 +193,7 @@ public class InGameBookController : GameScoreBoard
 			// Skip is offered only when the next level is still locked and the current level has
 			// no stars. Otherwise the player can go straight to next.
 			int starsForLevel = ScoreData2.GetInstance().getStarsForLevel(currentLevel.name);
-			if (!RuntimeServices.EqualityOperator(nextLevel, null))
+			if (nextLevel != null)
 			{
 				bool flag = ScoreData2.GetInstance().isLevelUnlocked(nextLevel);
 				if (!flag && starsForLevel <= 0)

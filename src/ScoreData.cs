@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -77,14 +76,14 @@ public class ScoreData : MonoBehaviour
 			{
 				for (int level = 1; level <= bonusLevelLimit; level++)
 				{
-					string key = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("World", world), "_level"), level);
-					int stars = PlayerPrefs.GetInt(RuntimeServices.op_Addition(key, "_stars"), 0);
-					total = checked(total + stars);
+					string key = "World" + world + "_level" + level;
+					int stars = PlayerPrefs.GetInt(key + "_stars", 0);
+					total += stars;
 				}
-				world = checked(world + 1);
+				world++;
 			}
 		}
-		Debug.Log(RuntimeServices.op_Addition("total stars :", total));
+		Debug.Log("total stars :" + total);
 		return total;
 	}
 
@@ -96,13 +95,13 @@ public class ScoreData : MonoBehaviour
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			LevelNames levelNames = componentsInChildren[i] as LevelNames;
-			if (levelNames.gameObject.name == RuntimeServices.op_Addition(string.Empty, zone))
+			if (levelNames.gameObject.name == "" + zone)
 			{
 				// Only children whose object name equals the zone number are counted.
 				for (int level = 1; level <= bonusLevelLimit; level++)
 				{
-					string key = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("World", zone), "_level"), level);
-					int stars = PlayerPrefs.GetInt(RuntimeServices.op_Addition(key, "_stars"), 0);
+					string key = "World" + zone + "_level" + level;
+					int stars = PlayerPrefs.GetInt(key + "_stars", 0);
 					if (stars > 0)
 					{
 						completed++;
@@ -124,12 +123,12 @@ public class ScoreData : MonoBehaviour
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			LevelNames levelNames = componentsInChildren[i] as LevelNames;
-			if (levelNames.gameObject.name == RuntimeServices.op_Addition(string.Empty, zone))
+			if (levelNames.gameObject.name == "" + zone)
 			{
 				for (int level = 1; level <= bonusLevelLimit; level++)
 				{
-					string key = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("World", zone), "_level"), level);
-					int stars = PlayerPrefs.GetInt(RuntimeServices.op_Addition(key, "_stars"), 0);
+					string key = "World" + zone + "_level" + level;
+					int stars = PlayerPrefs.GetInt(key + "_stars", 0);
 					// Only levels with three or more stars count here.
 					if (stars >= 3)
 					{
@@ -149,13 +148,13 @@ public class ScoreData : MonoBehaviour
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
 			LevelNames levelNames = componentsInChildren[i] as LevelNames;
-			if (levelNames.gameObject.name == RuntimeServices.op_Addition(string.Empty, zone))
+			if (levelNames.gameObject.name == "" + zone)
 			{
 				for (int level = 1; level <= bonusLevelLimit; level++)
 				{
-					string key = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("World", zone), "_level"), level);
-					int stars = PlayerPrefs.GetInt(RuntimeServices.op_Addition(key, "_stars"), 0);
-					result = checked(result + stars);
+					string key = "World" + zone + "_level" + level;
+					int stars = PlayerPrefs.GetInt(key + "_stars", 0);
+					result += stars;
 				}
 			}
 		}
@@ -173,14 +172,14 @@ public class ScoreData : MonoBehaviour
 			// written, and the method always returns 0.
 			for (int level = 1; level <= 20; level++)
 			{
-				string key = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("World", world), "_level"), level);
-				PlayerPrefs.SetInt(RuntimeServices.op_Addition(key, "_stars"), 0);
+				string key = "World" + world + "_level" + level;
+				PlayerPrefs.SetInt(key + "_stars", 0);
 				if (level != 1)
 				{
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition(key, "_locked"), 1);
+					PlayerPrefs.SetInt(key + "_locked", 1);
 				}
 			}
-			world = checked(world + 1);
+			world++;
 		}
 		return result;
 	}
@@ -200,14 +199,14 @@ public class ScoreData : MonoBehaviour
 				int levelNumber = 1;
 				// The world number comes from the child object's name. A later match overwrites an
 				// earlier one, and "navigation" is returned when nothing matches.
-				string prefix = RuntimeServices.op_Addition(RuntimeServices.op_Addition("World", levelNames.gameObject.name), "_level");
+				string prefix = "World" + levelNames.gameObject.name + "_level";
 				for (int j = 0; j < names.Length; j++)
 				{
 					if (names[j] == loadedLevel)
 					{
-						definition = RuntimeServices.op_Addition(prefix, levelNumber);
+						definition = prefix + levelNumber;
 					}
-					levelNumber = checked(levelNumber + 1);
+					levelNumber++;
 				}
 			}
 		}
