@@ -71,11 +71,11 @@ public class AchievementHandler : MonoBehaviour
 		float currentPercentComplete = PlayerPrefs.GetFloat("local_" + achievementString, 0);
 		// Only an increase in progress is handled. Equal or lower scores are ignored, so if 100 is
 		// already stored, reporting 100 again shows no banner and pays no tokens.
-		if (!(newScore <= currentPercentComplete))
+		if (newScore > currentPercentComplete)
 		{
 			// The banner appears only on reaching 100. A partial score such as 50 is saved
 			// silently.
-			if (!(newScore < 100f))
+			if (newScore >= 100f)
 			{
 				displayAchievement(achievementString);
 			}
@@ -84,19 +84,19 @@ public class AchievementHandler : MonoBehaviour
 			switch (achievementString)
 			{
 				case "com.renrorel.amonsteratemyhomework.completegrade5full":
-				case @"complete_zone_1_full":
-				case @"complete_zone_2_full":
-				case @"complete_zone_3_full":
-				case @"complete_zone_4_full":
+				case "complete_zone_1_full":
+				case "complete_zone_2_full":
+				case "complete_zone_3_full":
+				case "complete_zone_4_full":
 					int amount = 10;
 					CurrencyManager.GetInstance().AddCurrency(amount);
-					WindowSystem.GetInstance().launchWindow(@"IntermediateWindow", "You have just earned " + amount + " Monster Tokens!", "ok");
+					WindowSystem.GetInstance().launchWindow("IntermediateWindow", "You have just earned " + amount + " Monster Tokens!", "ok");
 					break;
 			}
 			// The new progress is stored after the banner and payout, so the next report of the
 			// same score is ignored.
 			PlayerPrefs.SetFloat("local_" + achievementString, newScore);
-			if (!(newScore < 100f))
+			if (newScore >= 100f)
 			{
 				var data = new Hashtable();
 				data["complete_level_three_stars"] = 1048362;
@@ -127,8 +127,8 @@ public class AchievementHandler : MonoBehaviour
 	public virtual bool isAchieved(GCACHIEVEMENTS ach)
 	{
 		string achievementString = GetAchievementName(ach);
-		Debug.Log("display achievement " + PlayerPrefs.GetFloat("local_" + GetAchievementName(ach), 0));
-		return (PlayerPrefs.GetFloat("local_" + GetAchievementName(ach), 0) >= 100f ? 1 : 0) != 0;
+		Debug.Log("display achievement " + PlayerPrefs.GetFloat("local_" + achievementString, 0));
+		return PlayerPrefs.GetFloat("local_" + achievementString, 0) >= 100f;
 	}
 	/// <summary>
 	/// Names depend on the static gamePlayType, not on forceType. An achievement with no case in
