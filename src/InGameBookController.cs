@@ -59,19 +59,11 @@ public class InGameBookController : GameScoreBoard
 	{
 		smallText1.gameObject.active = true;
 		smallText2.gameObject.active = true;
-		if (startDisplay.gameObject.active != true)
+		if (!startDisplay.gameObject.active)
 		{
 			startDisplay.gameObject.active = true;
 		}
-		Vector3 position = transform.position;
-		position.x = -2.25f;
-		transform.position = position;
-		position = transform.position;
-		position.y = 0.5f;
-		transform.position = position;
-		position = transform.position;
-		position.z = 10f;
-		transform.position = position;
+		transform.position = new Vector3(-2.25f, 0.5f, 10f);
 		// The rest pose is stored on a separate object before the book is moved away, so show()
 		// can tween back to it.
 		GameObject bookTransformObject = new GameObject("BookTransform");
@@ -110,20 +102,19 @@ public class InGameBookController : GameScoreBoard
 
 	public override void setScoreString(string str)
 	{
-		string text = str;
 		// Only these three score strings change the title and sound type. Any other string keeps
 		// the previous successText and successType.
-		if (text == "><<")
+		if (str == "><<")
 		{
 			successText = successText1;
 			successType = 1;
 		}
-		else if (text == ">><")
+		else if (str == ">><")
 		{
 			successText = successText2;
 			successType = 2;
 		}
-		else if (text == ">>>")
+		else if (str == ">>>")
 		{
 			successText = successText3;
 			successType = 3;
@@ -195,8 +186,8 @@ public class InGameBookController : GameScoreBoard
 			int starsForLevel = ScoreData2.GetInstance().getStarsForLevel(currentLevel.name);
 			if (nextLevel != null)
 			{
-				bool flag = ScoreData2.GetInstance().isLevelUnlocked(nextLevel);
-				if (!flag && starsForLevel <= 0)
+				bool isNextLevelUnlocked = ScoreData2.GetInstance().isLevelUnlocked(nextLevel);
+				if (!isNextLevelUnlocked && starsForLevel <= 0)
 				{
 					skipButton.showButton();
 					nextButton.hideButton();
@@ -226,21 +217,19 @@ public class InGameBookController : GameScoreBoard
 		{
 			handSprite.active = false;
 		}
-		GameObject sliderObject = sliderHide;
 		Hashtable sliderArgs = new Hashtable();
 		// The slider drops 10 units over 0.3 seconds while the book flies in over 1 second.
 		sliderArgs.Add("position", sliderHide.transform.position - new Vector3(0f, 10f, 0f));
 		sliderArgs.Add("time", 0.3f);
-		iTween.MoveTo(sliderObject, sliderArgs);
-		GameObject bookObject = gameObject;
+		iTween.MoveTo(sliderHide, sliderArgs);
 		Hashtable moveArgs = new Hashtable();
 		moveArgs.Add("position", targetTransform.position);
 		moveArgs.Add("time", 1f);
-		iTween.MoveTo(bookObject, moveArgs);
+		iTween.MoveTo(gameObject, moveArgs);
 		Hashtable rotateArgs = new Hashtable();
 		rotateArgs.Add("rotation", targetTransform);
 		rotateArgs.Add("time", 1f);
-		iTween.RotateTo(bookObject, rotateArgs);
+		iTween.RotateTo(gameObject, rotateArgs);
 		// Base show runs after the tweens have started.
 		base.show();
 	}
