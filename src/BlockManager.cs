@@ -242,94 +242,94 @@ public class BlockManager : MonoBehaviour {
 	    		int levelId = LevelManager.GetInstance().currentLevelId;
 	    		// Only entries 1 to 85 are filled and the lookup uses levelId + 1. Any other index
 	    		// finds null and skips the call.
-	    		string[] tayoogId = new string[200];
-				tayoogId[1] = "TAPJOY_ACTION_ID_1";
-				tayoogId[2] = "TAPJOY_ACTION_ID_2";
-				tayoogId[3] = "TAPJOY_ACTION_ID_3";
-				tayoogId[4] = "TAPJOY_ACTION_ID_4";
-				tayoogId[5] = "TAPJOY_ACTION_ID_5";
-				tayoogId[6] = "TAPJOY_ACTION_ID_6";
-				tayoogId[7] = "TAPJOY_ACTION_ID_7";
-				tayoogId[8] = "TAPJOY_ACTION_ID_8";
-				tayoogId[9] = "TAPJOY_ACTION_ID_9";
-				tayoogId[10] = "TAPJOY_ACTION_ID_10";
-				tayoogId[11] = "TAPJOY_ACTION_ID_11";
-				tayoogId[12] = "TAPJOY_ACTION_ID_12";
-				tayoogId[13] = "TAPJOY_ACTION_ID_13";
-				tayoogId[14] = "TAPJOY_ACTION_ID_14";
-				tayoogId[15] = "TAPJOY_ACTION_ID_15";
-				tayoogId[16] = "TAPJOY_ACTION_ID_16";
-				tayoogId[17] = "TAPJOY_ACTION_ID_17";
-				tayoogId[18] = "TAPJOY_ACTION_ID_18";
-				tayoogId[19] = "TAPJOY_ACTION_ID_19";
-				tayoogId[20] = "TAPJOY_ACTION_ID_20";
-				tayoogId[21] = "TAPJOY_ACTION_ID_21";
-				tayoogId[22] = "TAPJOY_ACTION_ID_22";
-				tayoogId[23] = "TAPJOY_ACTION_ID_23";
-				tayoogId[24] = "TAPJOY_ACTION_ID_24";
-				tayoogId[25] = "TAPJOY_ACTION_ID_25";
-				tayoogId[26] = "TAPJOY_ACTION_ID_26";
-				tayoogId[27] = "TAPJOY_ACTION_ID_27";
-				tayoogId[28] = "TAPJOY_ACTION_ID_28";
-				tayoogId[29] = "TAPJOY_ACTION_ID_29";
-				tayoogId[30] = "TAPJOY_ACTION_ID_30";
-				tayoogId[31] = "TAPJOY_ACTION_ID_31";
-				tayoogId[32] = "TAPJOY_ACTION_ID_32";
-				tayoogId[33] = "TAPJOY_ACTION_ID_33";
-				tayoogId[34] = "TAPJOY_ACTION_ID_34";
-				tayoogId[35] = "TAPJOY_ACTION_ID_35";
-				tayoogId[36] = "TAPJOY_ACTION_ID_36";
-				tayoogId[37] = "TAPJOY_ACTION_ID_37";
-				tayoogId[38] = "TAPJOY_ACTION_ID_38";
-				tayoogId[39] = "TAPJOY_ACTION_ID_39";
-				tayoogId[40] = "TAPJOY_ACTION_ID_40";
-				tayoogId[41] = "TAPJOY_ACTION_ID_41";
-				tayoogId[42] = "TAPJOY_ACTION_ID_42";
-				tayoogId[43] = "TAPJOY_ACTION_ID_43";
-				tayoogId[44] = "TAPJOY_ACTION_ID_44";
-				tayoogId[45] = "TAPJOY_ACTION_ID_45";
-				tayoogId[46] = "TAPJOY_ACTION_ID_46";
-				tayoogId[47] = "TAPJOY_ACTION_ID_47";
-				tayoogId[48] = "TAPJOY_ACTION_ID_48";
-				tayoogId[49] = "TAPJOY_ACTION_ID_49";
-				tayoogId[50] = "TAPJOY_ACTION_ID_50";
-				tayoogId[51] = "TAPJOY_ACTION_ID_51";
-				tayoogId[52] = "TAPJOY_ACTION_ID_52";
-				tayoogId[53] = "TAPJOY_ACTION_ID_53";
-				tayoogId[54] = "TAPJOY_ACTION_ID_54";
-				tayoogId[55] = "TAPJOY_ACTION_ID_55";
-				tayoogId[56] = "TAPJOY_ACTION_ID_56";
-				tayoogId[57] = "TAPJOY_ACTION_ID_57";
-				tayoogId[58] = "TAPJOY_ACTION_ID_58";
-				tayoogId[59] = "TAPJOY_ACTION_ID_59";
-				tayoogId[60] = "TAPJOY_ACTION_ID_60";
-				tayoogId[61] = "TAPJOY_ACTION_ID_61";
-				tayoogId[62] = "TAPJOY_ACTION_ID_62";
-				tayoogId[63] = "TAPJOY_ACTION_ID_63";
-				tayoogId[64] = "TAPJOY_ACTION_ID_64";
-				tayoogId[65] = "TAPJOY_ACTION_ID_65";
-				tayoogId[66] = "TAPJOY_ACTION_ID_66";
-				tayoogId[67] = "TAPJOY_ACTION_ID_67";
-				tayoogId[68] = "TAPJOY_ACTION_ID_68";
-				tayoogId[69] = "TAPJOY_ACTION_ID_69";
-				tayoogId[70] = "TAPJOY_ACTION_ID_70";
-				tayoogId[71] = "TAPJOY_ACTION_ID_71";
-				tayoogId[72] = "TAPJOY_ACTION_ID_72";
-				tayoogId[73] = "TAPJOY_ACTION_ID_73";
-				tayoogId[74] = "TAPJOY_ACTION_ID_74";
-				tayoogId[75] = "TAPJOY_ACTION_ID_75";
-				tayoogId[76] = "TAPJOY_ACTION_ID_76";
-				tayoogId[77] = "TAPJOY_ACTION_ID_77";
-				tayoogId[78] = "TAPJOY_ACTION_ID_78";
-				tayoogId[79] = "TAPJOY_ACTION_ID_79";
-				tayoogId[80] = "TAPJOY_ACTION_ID_80";
-				tayoogId[81] = "TAPJOY_ACTION_ID_81";
-				tayoogId[82] = "TAPJOY_ACTION_ID_82";
-				tayoogId[83] = "TAPJOY_ACTION_ID_83";
-				tayoogId[84] = "TAPJOY_ACTION_ID_84";
-				tayoogId[85] = "TAPJOY_ACTION_ID_85";
-		if(tayoogId[levelId + 1] != null){
-			TapjoyManager.GetInstance().tapjoyConnectInstance.Call("actionComplete", new object[]{tayoogId[levelId + 1]});
+	    		string[] tapjoyActionIds = new string[200];
+				tapjoyActionIds[1] = "TAPJOY_ACTION_ID_1";
+				tapjoyActionIds[2] = "TAPJOY_ACTION_ID_2";
+				tapjoyActionIds[3] = "TAPJOY_ACTION_ID_3";
+				tapjoyActionIds[4] = "TAPJOY_ACTION_ID_4";
+				tapjoyActionIds[5] = "TAPJOY_ACTION_ID_5";
+				tapjoyActionIds[6] = "TAPJOY_ACTION_ID_6";
+				tapjoyActionIds[7] = "TAPJOY_ACTION_ID_7";
+				tapjoyActionIds[8] = "TAPJOY_ACTION_ID_8";
+				tapjoyActionIds[9] = "TAPJOY_ACTION_ID_9";
+				tapjoyActionIds[10] = "TAPJOY_ACTION_ID_10";
+				tapjoyActionIds[11] = "TAPJOY_ACTION_ID_11";
+				tapjoyActionIds[12] = "TAPJOY_ACTION_ID_12";
+				tapjoyActionIds[13] = "TAPJOY_ACTION_ID_13";
+				tapjoyActionIds[14] = "TAPJOY_ACTION_ID_14";
+				tapjoyActionIds[15] = "TAPJOY_ACTION_ID_15";
+				tapjoyActionIds[16] = "TAPJOY_ACTION_ID_16";
+				tapjoyActionIds[17] = "TAPJOY_ACTION_ID_17";
+				tapjoyActionIds[18] = "TAPJOY_ACTION_ID_18";
+				tapjoyActionIds[19] = "TAPJOY_ACTION_ID_19";
+				tapjoyActionIds[20] = "TAPJOY_ACTION_ID_20";
+				tapjoyActionIds[21] = "TAPJOY_ACTION_ID_21";
+				tapjoyActionIds[22] = "TAPJOY_ACTION_ID_22";
+				tapjoyActionIds[23] = "TAPJOY_ACTION_ID_23";
+				tapjoyActionIds[24] = "TAPJOY_ACTION_ID_24";
+				tapjoyActionIds[25] = "TAPJOY_ACTION_ID_25";
+				tapjoyActionIds[26] = "TAPJOY_ACTION_ID_26";
+				tapjoyActionIds[27] = "TAPJOY_ACTION_ID_27";
+				tapjoyActionIds[28] = "TAPJOY_ACTION_ID_28";
+				tapjoyActionIds[29] = "TAPJOY_ACTION_ID_29";
+				tapjoyActionIds[30] = "TAPJOY_ACTION_ID_30";
+				tapjoyActionIds[31] = "TAPJOY_ACTION_ID_31";
+				tapjoyActionIds[32] = "TAPJOY_ACTION_ID_32";
+				tapjoyActionIds[33] = "TAPJOY_ACTION_ID_33";
+				tapjoyActionIds[34] = "TAPJOY_ACTION_ID_34";
+				tapjoyActionIds[35] = "TAPJOY_ACTION_ID_35";
+				tapjoyActionIds[36] = "TAPJOY_ACTION_ID_36";
+				tapjoyActionIds[37] = "TAPJOY_ACTION_ID_37";
+				tapjoyActionIds[38] = "TAPJOY_ACTION_ID_38";
+				tapjoyActionIds[39] = "TAPJOY_ACTION_ID_39";
+				tapjoyActionIds[40] = "TAPJOY_ACTION_ID_40";
+				tapjoyActionIds[41] = "TAPJOY_ACTION_ID_41";
+				tapjoyActionIds[42] = "TAPJOY_ACTION_ID_42";
+				tapjoyActionIds[43] = "TAPJOY_ACTION_ID_43";
+				tapjoyActionIds[44] = "TAPJOY_ACTION_ID_44";
+				tapjoyActionIds[45] = "TAPJOY_ACTION_ID_45";
+				tapjoyActionIds[46] = "TAPJOY_ACTION_ID_46";
+				tapjoyActionIds[47] = "TAPJOY_ACTION_ID_47";
+				tapjoyActionIds[48] = "TAPJOY_ACTION_ID_48";
+				tapjoyActionIds[49] = "TAPJOY_ACTION_ID_49";
+				tapjoyActionIds[50] = "TAPJOY_ACTION_ID_50";
+				tapjoyActionIds[51] = "TAPJOY_ACTION_ID_51";
+				tapjoyActionIds[52] = "TAPJOY_ACTION_ID_52";
+				tapjoyActionIds[53] = "TAPJOY_ACTION_ID_53";
+				tapjoyActionIds[54] = "TAPJOY_ACTION_ID_54";
+				tapjoyActionIds[55] = "TAPJOY_ACTION_ID_55";
+				tapjoyActionIds[56] = "TAPJOY_ACTION_ID_56";
+				tapjoyActionIds[57] = "TAPJOY_ACTION_ID_57";
+				tapjoyActionIds[58] = "TAPJOY_ACTION_ID_58";
+				tapjoyActionIds[59] = "TAPJOY_ACTION_ID_59";
+				tapjoyActionIds[60] = "TAPJOY_ACTION_ID_60";
+				tapjoyActionIds[61] = "TAPJOY_ACTION_ID_61";
+				tapjoyActionIds[62] = "TAPJOY_ACTION_ID_62";
+				tapjoyActionIds[63] = "TAPJOY_ACTION_ID_63";
+				tapjoyActionIds[64] = "TAPJOY_ACTION_ID_64";
+				tapjoyActionIds[65] = "TAPJOY_ACTION_ID_65";
+				tapjoyActionIds[66] = "TAPJOY_ACTION_ID_66";
+				tapjoyActionIds[67] = "TAPJOY_ACTION_ID_67";
+				tapjoyActionIds[68] = "TAPJOY_ACTION_ID_68";
+				tapjoyActionIds[69] = "TAPJOY_ACTION_ID_69";
+				tapjoyActionIds[70] = "TAPJOY_ACTION_ID_70";
+				tapjoyActionIds[71] = "TAPJOY_ACTION_ID_71";
+				tapjoyActionIds[72] = "TAPJOY_ACTION_ID_72";
+				tapjoyActionIds[73] = "TAPJOY_ACTION_ID_73";
+				tapjoyActionIds[74] = "TAPJOY_ACTION_ID_74";
+				tapjoyActionIds[75] = "TAPJOY_ACTION_ID_75";
+				tapjoyActionIds[76] = "TAPJOY_ACTION_ID_76";
+				tapjoyActionIds[77] = "TAPJOY_ACTION_ID_77";
+				tapjoyActionIds[78] = "TAPJOY_ACTION_ID_78";
+				tapjoyActionIds[79] = "TAPJOY_ACTION_ID_79";
+				tapjoyActionIds[80] = "TAPJOY_ACTION_ID_80";
+				tapjoyActionIds[81] = "TAPJOY_ACTION_ID_81";
+				tapjoyActionIds[82] = "TAPJOY_ACTION_ID_82";
+				tapjoyActionIds[83] = "TAPJOY_ACTION_ID_83";
+				tapjoyActionIds[84] = "TAPJOY_ACTION_ID_84";
+				tapjoyActionIds[85] = "TAPJOY_ACTION_ID_85";
+		if(tapjoyActionIds[levelId + 1] != null){
+			TapjoyManager.GetInstance().tapjoyConnectInstance.Call("actionComplete", new object[]{tapjoyActionIds[levelId + 1]});
 		}
 	    	}
 			// Only a better result is written, so replaying a level never lowers its saved stars.
@@ -606,11 +606,11 @@ public class BlockManager : MonoBehaviour {
 		
 		for(int i = 0; i < length; i++){
 
-			BlockBase teamHead = blocks.Get(i) as BlockBase;
+			BlockBase block = blocks.Get(i) as BlockBase;
 			
 			
-			if(teamHead.isDead() == false){
-				teamHead.newExplosion(radius, position);
+			if(block.isDead() == false){
+				block.newExplosion(radius, position);
 				
 			}
 		}
@@ -624,7 +624,7 @@ public class BlockManager : MonoBehaviour {
 		
 		
 		
-		bool areAllTeamsSleeping = true;
+		bool areAllBlocksSleeping = true;
 		int s = blocks.length;
 		int j = 0;
 		bool allMonstersDead = true;
@@ -632,20 +632,20 @@ public class BlockManager : MonoBehaviour {
 			
 			// Index j only moves on when a block is kept, because RemoveAt shifts the next block
 			// into slot j.
-			BlockBase teamHead = blocks.Get(j) as BlockBase;
-			if(teamHead != null){
+			BlockBase block = blocks.Get(j) as BlockBase;
+			if(block != null){
 				
-				bool isDead = teamHead.isDead();
+				bool isDead = block.isDead();
 				if(!isDead)allMonstersDead = false;
 				
-				if(!teamHead.isSleeping())
-				areAllTeamsSleeping = false;
+				if(!block.isSleeping())
+				areAllBlocksSleeping = false;
 				
 				if(isDead){
 					blocks.RemoveAt(j);	
-					teamHead.renderDead();
+					block.renderDead();
 				}else{
-					if(teamHead.useUpdateRoutine)teamHead.updateBlock();
+					if(block.useUpdateRoutine)block.updateBlock();
 					j++;
 				}
 			}else{
@@ -661,13 +661,13 @@ public class BlockManager : MonoBehaviour {
 			if(forceCheckSleepMovement)cutTime = 20;
 			// Settling is assumed once 8 seconds have passed, or 20 when the level forces the
 			// movement check, so a block that keeps moving cannot stall the result.
-			if(!areAllTeamsSleeping && (Time.time - checkForWinTime > cutTime)){
+			if(!areAllBlocksSleeping && (Time.time - checkForWinTime > cutTime)){
 				
 				Debug.Log("no more check time");
-				areAllTeamsSleeping = true;
+				areAllBlocksSleeping = true;
 			}
 			if(checkForWin){
-              	if (areAllTeamsSleeping && levelComplete == false) {
+              	if (areAllBlocksSleeping && levelComplete == false) {
               		Debug.Log("all sleeping");
               		// When every remaining block is dead the level ends as a loss. Otherwise it
               		// ends as a win.
