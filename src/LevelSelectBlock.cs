@@ -275,11 +275,9 @@ public class LevelSelectBlock : BlockBase
 
     public override void hitByBall( ContactPoint contact )
     {
-        bool nolevelselected = true;
-    
         // Loads only when the level is not locked and no level has been chosen yet; the flag makes
         // the first hit win.
-        if( isComplete >= 0 && blockManager.levelSelected != nolevelselected ) {
+        if( isComplete >= 0 && !blockManager.levelSelected ) {
             activated = true;
             setActivationDisplay();
 
@@ -305,7 +303,7 @@ public class LevelSelectBlock : BlockBase
     }
 
 
-    // these layers stimulate from Kinnect hardware, or touch events in Unity
+    // these layers stimulate from Kinect hardware, or touch events in Unity
     public virtual void grabThisObject( GameObject rayCastManager )
     {
         print( "hello");
