@@ -4,16 +4,13 @@ using System;
 public class MeshManager : MonoBehaviour
 {
 	public MeshGenerator meshGenerator;
-	
-	public MeshManager() {}
 
 	public virtual void Start ()
 	{
-		var MeshGeneratorObject = new GameObject("MeshGenerator");
+		var meshGeneratorObject = new GameObject("MeshGenerator");
 		// The component is added by type name string, so a rename of MeshGenerator breaks this
 		// lookup without a compile error.
-		MeshGenerator generatorComponent = (MeshGenerator)MeshGeneratorObject.AddComponent("MeshGenerator");
-		meshGenerator = generatorComponent;
+		meshGenerator = (MeshGenerator)meshGeneratorObject.AddComponent("MeshGenerator");
 		meshGenerator.start();
 	}
 

@@ -14,8 +14,8 @@ public class ScoreData : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		GameObject gameObject = GameObject.Find("_Settings");
-		LevelSettings levelSettings = gameObject.GetComponent(typeof(LevelSettings)) as LevelSettings;
+		GameObject settings = GameObject.Find("_Settings");
+		LevelSettings levelSettings = settings.GetComponent(typeof(LevelSettings)) as LevelSettings;
 		grade = levelSettings.levelWorld;
 		GamePlayType gamePlayType = AchievementHandler.gamePlayType;
 		if (gamePlayType == GamePlayType.IOS)
@@ -186,12 +186,12 @@ public class ScoreData : MonoBehaviour
 
 	public virtual string getCurrentLevelDefinition()
 	{
-		GameObject gameObject = GameObject.Find("_LevelNames");
+		GameObject levelNamesObject = GameObject.Find("_LevelNames");
 		string loadedLevel = Application.loadedLevelName;
 		string definition = "navigation";
-		if (gameObject != null)
+		if (levelNamesObject != null)
 		{
-			Component[] componentsInChildren = gameObject.GetComponentsInChildren(typeof(LevelNames));
+			Component[] componentsInChildren = levelNamesObject.GetComponentsInChildren(typeof(LevelNames));
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
 				LevelNames levelNames = componentsInChildren[i] as LevelNames;

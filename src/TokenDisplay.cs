@@ -30,8 +30,7 @@ public class TokenDisplay : MonoBehaviour
 		
 		if (particle != null)
 		{			
-			GameObject p;
-			p = (GameObject)Instantiate(particle, transform.position, transform.rotation);
+			GameObject p = (GameObject)Instantiate(particle, transform.position, transform.rotation);
 			// Each spawned effect is destroyed after 3 seconds, so frequent updates do not leave
 			// copies behind.
 			Destroy(p, 3);
