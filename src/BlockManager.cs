@@ -683,7 +683,7 @@ public class BlockManager : MonoBehaviour {
 		GameObject[] gos = new GameObject[monsters.length]; 
 		int j = 0;
 		for(int i = 0; i < gos.Length; i++){
-			if(monsters.Get(j) == null){
+			if((monsters.Get(j) as BlockBase) == null){
 				monsters.RemoveAt(j);
 			}else{
 				
