@@ -238,8 +238,4 @@ public class InGameBookController : GameScoreBoard
 	{
 		base.hide();
 	}
-
-	public virtual void Main()
-	{
-	}
 }

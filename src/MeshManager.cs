@@ -32,8 +32,4 @@ public class MeshManager : MonoBehaviour
 		meshGenerator.lateUpdate();
 	}
 
-	public virtual void Main ()
-	{
-	}
-
 }

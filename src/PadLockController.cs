@@ -30,8 +30,4 @@ public class PadLockController : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-
-	public virtual void Main()
-	{
-	}
 }

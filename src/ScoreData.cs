@@ -212,8 +212,4 @@ public class ScoreData : MonoBehaviour
 		}
 		return definition;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
