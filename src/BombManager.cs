@@ -9,9 +9,9 @@ public class BombManager : MonoBehaviour
     public static BombManager GetInstance() {
         if ( Instance == null ) {
             // create the BombManager
-            GameObject bMangerObj = new GameObject("Bomb Manager");
-            Instance = bMangerObj.AddComponent( typeof(BombManager) ) as BombManager;
-            DontDestroyOnLoad( bMangerObj );
+            GameObject bombManagerObject = new GameObject("Bomb Manager");
+            Instance = bombManagerObject.AddComponent( typeof(BombManager) ) as BombManager;
+            DontDestroyOnLoad( bombManagerObject );
         }
         return Instance;
     }
